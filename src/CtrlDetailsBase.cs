@@ -1,4 +1,5 @@
 using PELDEBEX.Client.Entity.ContactDetail;
+using PELDEBEX.Client.Entity.EntityDetail;
 using PELDEBEX.Library.ControlLibrary;
 using PELDEBEX.ServerCluster.Entity;
 using PELDEBEX.ServerCluster.Object;

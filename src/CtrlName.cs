@@ -165,6 +165,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
                 //Refresh the on screen company view
                 this.DisplayCompanies();
+                this.OnModified();
             }
         }
 
@@ -237,6 +238,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
                 //Display the categories
                 this.DisplayCategories();
+                this.OnModified();
             }
         }
 
@@ -660,12 +662,12 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             }
 
             //Set control text
-            this.mLblJobTitle.Text = LanguageService.GetString(LanguageIDStore.ID_PREFIX);
-            this.mLblPrefix.Text = LanguageService.GetString(LanguageIDStore.ID_FIRST_NAME);
-            this.mLblFirstName.Text = LanguageService.GetString(LanguageIDStore.ID_MIDDLE_NAME);
-            this.mLblMiddleName.Text = LanguageService.GetString(LanguageIDStore.ID_LAST_NAME);
-            this.mLblLastName.Text = LanguageService.GetString(LanguageIDStore.ID_SECOND_NAME);
-            this.mLblHomepage.Text = LanguageService.GetString(LanguageIDStore.ID_JOB_TITLE);
+            this.mLblJobTitle.Text = LanguageService.GetString(LanguageIDStore.ID_JOB_TITLE);
+            this.mLblPrefix.Text = LanguageService.GetString(LanguageIDStore.ID_PREFIX);
+            this.mLblFirstName.Text = LanguageService.GetString(LanguageIDStore.ID_FIRST_NAME);
+            this.mLblMiddleName.Text = LanguageService.GetString(LanguageIDStore.ID_MIDDLE_NAME);
+            this.mLblLastName.Text = LanguageService.GetString(LanguageIDStore.ID_LAST_NAME);
+            this.mLblHomepage.Text = LanguageService.GetString("Homepage:");
             this.mLblCategories.Text = EntityName.CategoryPlural + ":";
             this.mLblCompanies.Text = EntityName.CompanyPlural + ":";
 

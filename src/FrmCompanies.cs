@@ -9,23 +9,19 @@ using PELDEBEX.Library;
 using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.Client.Framework.Business;
 using PELDEBEX.Client.Language;
-using PELDEBEX.Client.Common;
+using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Config;
-using PELDEBEX.Client.UI;
-using PELDEBEX.Client.Entity.EntityPanel;
+using PELDEBEX.Client.Framework.Attributes;
+using PELDEBEX.Client.Framework.Entity.EntityPanel.EventArgs;
 using PELDEBEX.Client.Global;
 using System.Collections;
-using PELDEBEX.Client.Item;
+using System.Linq;
 using PELDEBEX.Client.Access.Cache.Shared;
-using PELDEBEX.Client.Item.Shared;
-using PELDEBEX.Client.UI.Shared;
-using PELDEBEX.Client.Framework.Business.Shared;
-using PELDEBEX.ServerCluster.Common.Shared;
-using PELDEBEX.Client.Entity.CategoryPanel;
 
 namespace PELDEBEX.Client.Entity.ContactDetail
 {
-    public class FrmCompanies : DevExpress.XtraEditors.XtraForm
+    [Module(ModuleNameStore.ENTITY_EDITOR_COMPANY)]
+    public class FrmCompanies : BaseForm
     {
         private DevExpress.XtraEditors.SimpleButton m_cmdOK;
         private DevExpress.XtraEditors.SimpleButton m_cmdCancel;
@@ -134,6 +130,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             : base()
         {
             InitializeComponent();
+            RegisterHandlers();
         }
 
         public FrmCompanies(ContactDetailData data)
@@ -142,9 +139,36 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             InitializeComponent();
 
             m_data = data;
+            RegisterHandlers();
 
             InitControls();
             InitEvents();
+        }
+
+        #endregion
+
+        #region Module
+
+        public override void RegisterHandlers()
+        {
+            base.RegisterHandlers();
+            AddSupportedAction(ProcessActionStore.ENTITY_SEARCH_FORM_SET_ENTITY_LIST_VARIABLE, SetEntityList);
+            AddSupportedAction(FireEventStore.GET_ENTITY_LIST_VARIABLE, GetEntityList);
+        }
+
+        private EventArgs SetEntityList(string action, object sender, EventArgs e)
+        {
+            EntityPanelArgs args = (EntityPanelArgs)e;
+            m_data = new ContactDetailData { BusinessEntities = args.Entities, NewCompanyName = args.NewName };
+
+            InitControls();
+            InitEvents();
+            return EventArgs.Empty;
+        }
+
+        private EventArgs GetEntityList(string action, object sender, EventArgs e)
+        {
+            return new EntityPanelArgs(CheckedCompanies.Select(company => company.Entity).ToList(), NewCompany);
         }
 
         #endregion
@@ -177,9 +201,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             if ((m_data != null)
                 && (m_data.BusinessEntities != null))
             {
-                foreach (EntityBase entity in m_data.BusinessEntities)
+                foreach (ServerCluster.Object.Entity entity in m_data.BusinessEntities)
                 {
-                    if (entity.EntityType == EntityType.BusinessEntityCompany)
+                    if (entity.EntityType == ServerCluster.Object.EntityType.Company)
                     {
                         checkCompanies.Add(CompanyDB.CompanyFromCompanyId(entity.Id));
                     }

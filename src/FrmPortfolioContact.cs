@@ -105,7 +105,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             barButtonItemExport.ImageIndex = ControlIconList.Excel;
 
             // 设置窗体图标
-            Icon = Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Contact]).GetHicon());
+            Icon = System.Drawing.Icon.FromHandle(new Bitmap(ControlIconList.ImageList.Images[ControlIconList.Contact]).GetHicon());
 
             // 禁用布局存储设置
             m_gridView.OptionsLayout.StoreDataSettings = false;

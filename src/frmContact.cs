@@ -1897,7 +1897,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             Controls.Add(groupBox1);
             Controls.Add(lbContactName);
             Controls.Add(pictureBox1);
-            Icon = (Icon)resources.GetObject("$this.Icon");
+            Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
             Name = "FrmContact";
             Text = "FrmContact";
             ((ISupportInitialize)ckbTopMost.Properties).EndInit();

@@ -1,0 +1,4 @@
+namespace PELDEBEX.Library.ControlLibrary
+{
+    public delegate void DesiredHeightChangedDelegate(object sender, int height);
+}

@@ -6,7 +6,7 @@ namespace PELDEBEX.Utils.Common
 {
     /// <summary>
     /// Splits a phone number into its parts with libphonenumber; an explicit "(area)" is kept as the
-    /// area code where the library finds none, so "+CC (AREA) LOCAL xEXT" reads back as written.
+    /// area code, so "+CC (AREA) LOCAL xEXT" (PhoneNumber.FullNumber) reads back as written.
     /// </summary>
     public static class PhoneNumberUtil
     {
@@ -21,7 +21,7 @@ namespace PELDEBEX.Utils.Common
                 string national = util.GetNationalSignificantNumber(parsed);
                 int length = util.GetLengthOfNationalDestinationCode(parsed);
                 Match area = Regex.Match(number, @"\((\d+)\)");
-                if (length == 0 && area.Success && national.StartsWith(area.Groups[1].Value))
+                if (area.Success && national.StartsWith(area.Groups[1].Value))
                 {
                     length = area.Groups[1].Length;
                 }

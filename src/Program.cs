@@ -44,6 +44,12 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             {
                 case "new":
                     EntityItem parent = id == Guid.Empty ? UserDB.CurrentUser() : (EntityItem)CompanyDB.CompanyFromCompanyId(id) ?? CategoryDB.CategoryFromCategoryId(id);
+                    if (parent == null)
+                    {
+                        Console.WriteLine(Usage);
+                        return 1;
+                    }
+
                     Open(ModuleID.ContactManager.Detail, ActionConstants.New_Contact, new NewFormArgs { UserId = Global.LoginUserId, ParentEntity = parent });
                     return 0;
                 case "load":

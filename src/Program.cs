@@ -53,6 +53,12 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                     Open(ModuleID.ContactManager.Detail, ActionConstants.New_Contact, new NewFormArgs { UserId = Global.LoginUserId, ParentEntity = parent });
                     return 0;
                 case "load":
+                    if (ContactDB.ContactFromContactId(id) == null)
+                    {
+                        Console.WriteLine(Usage);
+                        return 1;
+                    }
+
                     Open(ModuleID.ContactManager.Detail, ActionConstants.Load_Contact, new LoadFormArgs(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Contact, id)));
                     return 0;
                 case "portfolio":

@@ -98,11 +98,6 @@ namespace PELDEBEX.Client.Entity.EntityDetail
                 date.EditValueChanged -= changed;
                 date.EditValueChanged += changed;
             }
-            else if (control is CheckEdit check)
-            {
-                check.CheckedChanged -= changed;
-                check.CheckedChanged += changed;
-            }
             else if (control is TextBoxBase || control is ComboBox)
             {
                 control.TextChanged -= changed;

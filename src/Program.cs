@@ -32,11 +32,11 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         {
             string command = args.Length > 0 ? args[0] : null;
             Guid id = Guid.Empty;
-            if (command == null || (command == "load" || command == "portfolio" || (command == "new" && args.Length > 1)) && (args.Length < 2 || !Guid.TryParse(args[1], out id))
-                || command == "populate" && args.Length < 3)
+            bool needsId = command == "load" || command == "portfolio" || command == "new" && args.Length > 1;
+            bool known = command == "new" || needsId || command == "populate" && args.Length > 2;
+            if (!known || needsId && (args.Length < 2 || !Guid.TryParse(args[1], out id)))
             {
-                Console.WriteLine(Usage);
-                return 1;
+                return PrintUsage();
             }
 
             Start(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PELDEBEX", "store.xml"));
@@ -46,8 +46,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                     EntityItem parent = id == Guid.Empty ? UserDB.CurrentUser() : (EntityItem)CompanyDB.CompanyFromCompanyId(id) ?? CategoryDB.CategoryFromCategoryId(id);
                     if (parent == null)
                     {
-                        Console.WriteLine(Usage);
-                        return 1;
+                        return PrintUsage();
                     }
 
                     Open(ModuleID.ContactManager.Detail, ActionConstants.New_Contact, new NewFormArgs { UserId = Global.LoginUserId, ParentEntity = parent });
@@ -55,8 +54,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 case "load":
                     if (ContactDB.ContactFromContactId(id) == null)
                     {
-                        Console.WriteLine(Usage);
-                        return 1;
+                        return PrintUsage();
                     }
 
                     Open(ModuleID.ContactManager.Detail, ActionConstants.Load_Contact, new LoadFormArgs(new PELDEBEX.ServerCluster.Object.Entity(EntityType.Contact, id)));
@@ -86,8 +84,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                     Application.Run();
                     return 0;
                 default:
-                    Console.WriteLine(Usage);
-                    return 1;
+                    return PrintUsage();
             }
         }
 
@@ -98,6 +95,12 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             Global.FrmMain = new Form();
             _ = Global.FrmMain.Handle;
             Container.RegisterAll(typeof(Program).Assembly);
+        }
+
+        private static int PrintUsage()
+        {
+            Console.WriteLine(Usage);
+            return 1;
         }
 
         private static void Open(string moduleName, string action, EventArgs args)

@@ -37,11 +37,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
             var args = new PopulateFormArgs(contactLong.Contact.FirstName, contactLong.Contact.LastName, phoneNumber?.FullNumber, phoneNumber?.Label, supportSms, EntityType.Group, Global.Global.LoginUserId,
                 UserDB.CurrentUser());
-            // The dialog runs on the main form's thread through Invoke, because this method may be
-            // called from another thread.
+            // The dialog runs, and is disposed, on the main form's thread through Invoke, because
+            // this method may be called from another thread.
             var module = ModuleInfoCollection.InstanceOf()[ModuleID.ContactManager.Detail].CreateModule(false);
             module.PerformAction(ModuleID.ContactEditService.PopulateFromGroup, this, args);
-            if ((DialogResult)Global.Global.FrmMain.Invoke(new Func<bool, Control, bool, DialogResult>(module.ShowUI), true, null, true) != DialogResult.OK)
+            var result = (DialogResult)Global.Global.FrmMain.Invoke(new Func<bool, Control, bool, DialogResult>(module.ShowUI), true, null, true);
+            Global.Global.FrmMain.Invoke(new Action(module.Dispose));
+            if (result != DialogResult.OK)
             {
                 return null;
             }

@@ -15,11 +15,11 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         }
 
         /// <summary>
-        /// Gets the edited comment, or null when it is unchanged since it was set
+        /// Gets the edited comment, or null when it is unchanged since it was set or last read
         /// </summary>
         public override string Data
         {
-            get { return this.mTxtComment.Text == (_comment ?? string.Empty) ? null : this.mTxtComment.Text; }
+            get { return this.mTxtComment.Text == (_comment ?? string.Empty) ? null : _comment = this.mTxtComment.Text; }
             set
             {
                 _comment = value;

@@ -47,11 +47,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 {
                     _data.Extension = new ContactExtension();
                 }
-                // Only edited values are written, so values that are not text keep their type
+                // Only values edited since they were set or last read are written, so values that
+                // are not text keep their type
                 foreach (KeyValuePair<string, TextBox> pair in _boxes)
                 {
                     if (pair.Value.Text != (string)pair.Value.Tag)
                     {
+                        pair.Value.Tag = pair.Value.Text;
                         _data.Extension.Extensions[pair.Key] = pair.Value.Text.Length == 0 ? null : pair.Value.Text;
                     }
                 }

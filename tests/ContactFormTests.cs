@@ -29,11 +29,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             FrmContact form = New();
             Type(form, "mTxtFirstName", "Ann");
             Type(form, "mTxtLastName", "Lee");
+            Type(form, "mSpnPriority", "3");
+            Ctl<DateEdit>(form, "mDateBirthday").Value = new DateTime(1990, 3, 13, 19, 33, 13);
             string output = Capture(() => ClickOn(form, "bOK"));
 
             Assert.True(form.IsDisposed);
             Guid id = Guid.Parse(Regex.Match(output, "Contact inserted: (\\S+)").Groups[1].Value);
             Assert.Equal(new[] { id }, ContactsNamed("Lee"));
+            Assert.Equal((3m, new DateTime(1990, 3, 13)), (Read(id).Contact.Priority, Read(id).Contact.Birthday));
             Assert.Equal("Ann", Ctl<Control>(Load(id), "mTxtFirstName").Text);
         });
 
@@ -62,11 +65,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         public void Job03_PopulateFromTheStartParsesThePhoneAndAddsTheDefaultCategory() => Ui.Run(() =>
         {
             ContactSettingConfig.InstanceOf().DefaultCategoryId = Suppliers;
-            string output = Capture(() => Ui.Modal(() => RunMain("populate", "Paul", "Pope", "+49 (3020) 123456"), form =>
+            Form shown = null;
+            string output = Capture(() => shown = Ui.Modal(() => RunMain("populate", "Paul", "Pope", "+49 (3020) 123456"), form =>
             {
                 Assert.Equal("Pope", Ctl<Control>(form, "mTxtLastName").Text);
                 ClickOn(form, "bOK");
             }));
+            Assert.True(shown.IsDisposed);
 
             ContactLong saved = Read(Guid.Parse(Regex.Match(output, "Populated contact: (\\S+)").Groups[1].Value));
             PhoneNumber phone = saved.PhoneNumbers.Single();
@@ -187,10 +192,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             Type(form, "mTxtFacebook", "facebook.com/john.smith");
             Type(form, "mTxtTwitter", "twitter.com/jsmith");
             Type(form, "mTxtLinkedIn", "https://www.linkedin.com/in/jsmith");
+            ClickOn(form, "bSaveAndClose");
+            Assert.Equal("Called back in May.", Read(John).Contact.Comment);
+            OpenTab(form, "tpComment");
+            Type(form, "mTxtComment", "Met at the spring fair.");
             ClickOn(form, "bOK");
 
             ContactLong saved = Read(John);
-            Assert.Equal("Called back in May.", saved.Contact.Comment);
+            Assert.Equal("Met at the spring fair.", saved.Contact.Comment);
             Assert.Equal(("facebook.com/john.smith", "twitter.com/jsmith", "john.smith.acme", "https://www.linkedin.com/in/jsmith"),
                          (saved.IMAccount.Facebook, saved.IMAccount.Twitter, saved.IMAccount.Skype, saved.IMAccount.LinkedIn));
         });

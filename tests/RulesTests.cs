@@ -167,7 +167,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             {
                 ["prefix"] = f => Ctl<ComboBoxEdit>(f, "mCmbPrefix").EditValue = "Dr.",
                 ["purchased"] = f => Ctl<CheckEdit>(f, "mChkPurchased").Checked = true,
-                ["priority"] = f => Ctl<SpinEdit>(f, "mSpnPriority").EditValue = 4m,
+                ["priority"] = f => Ui.Find<TextBox>(Ctl<SpinEdit>(f, "mSpnPriority")).Single().Text = "4",
                 ["birthday"] = f => Ctl<DateEdit>(f, "mDateBirthday").EditValue = null,
                 ["email"] = f => Type(f, "mTxtEmail", "j@acme.example"),
                 ["label"] = f => Type(f, "mCmbLabel", "Private"),

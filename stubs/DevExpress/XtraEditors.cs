@@ -328,9 +328,26 @@ namespace DevExpress.XtraEditors
             base.OnValueChanged(e);
             EditValueChanged?.Invoke(this, EventArgs.Empty);
         }
+
+        // Typing changes the value. Mono keeps a set text that was already shown pending, and
+        // would take the user's next change for it.
+        protected override void UpdateEditText()
+        {
+            base.UpdateEditText();
+            ChangingText = false;
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (UserEdit)
+            {
+                EditValueChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
     }
 
-    // The check box shows whether there is a date: unchecked (or Delete) is null and shows blank.
+    // The check box shows whether there is a date (the date alone): unchecked (or Delete) is null and shows blank.
     public class DateEdit : DateTimePicker
     {
         private object _last;
@@ -349,7 +366,7 @@ namespace DevExpress.XtraEditors
 
         public object EditValue
         {
-            get { return Checked ? (object)Value : null; }
+            get { return Checked ? (object)Value.Date : null; }
             set
             {
                 if (value != null)

@@ -1,8 +1,8 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.XtraGrid.Views.Grid;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using PELDEBEX.Client.Framework;
@@ -23,7 +23,15 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             return form;
         }
 
-        private static string[] Columns(DataGridView grid) => grid.Columns.Cast<DataGridViewColumn>().Select(c => c.Name + " " + c.FillWeight).ToArray();
+        private static string[] Columns(DataGridView grid) => grid.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Name + " " + c.Width).ToArray();
+
+        // A mouse press or release on the middle of a column's header.
+        private static void Mouse(DataGridView grid, string method, string column)
+        {
+            Rectangle header = grid.GetCellDisplayRectangle(grid.Columns[column].Index, -1, false);
+            typeof(DataGridView).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(MouseEventArgs) }, null)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + header.Width / 2, header.Y + header.Height / 2, 0) });
+        }
 
         [Fact]
         public void Job13_PortfolioLoadsExportsAndKeepsItsLayout() => Ui.Run(() =>
@@ -32,6 +40,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             Assert.Equal(new[] { "John Smith", "Laura Brown", "Mary Jones" },
                          grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["FirstName"].Value + " " + r.Cells["LastName"].Value));
 
+            grid.Columns["Title"].Width = 300;
+            Mouse(grid, "OnMouseDown", "LastName");
+            Mouse(grid, "OnMouseUp", "FirstName");
+            form.Size = new Size(700, 450);
+            string[] layout = Columns(grid);
+            Assert.Equal(new[] { "LastName 90", "FirstName 80", "Title 300" }, layout.Skip(2).Take(3));
+
             string path = Path.Combine(Dir, "export.xls");
             ToolStripButton export = Ui.Find<ToolStrip>(form).Single().Items.OfType<ToolStripButton>().Single();
             Ui.Modal(() => export.PerformClick(), dialog => Ui.ChooseFile(dialog, path, "Save"));
@@ -39,20 +54,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             {
                 ISheet sheet = new HSSFWorkbook(stream).GetSheetAt(0);
                 Assert.Equal(4, sheet.PhysicalNumberOfRows);
-                Assert.Contains("Laura", sheet.GetRow(2).Cells.Select(c => c.ToString()));
+                Assert.Equal(new[] { "Last Name", "FirstName" }, sheet.GetRow(0).Cells.Skip(2).Take(2).Select(c => c.ToString()));
+                Assert.Equal(new[] { "Brown", "Laura" }, sheet.GetRow(2).Cells.Skip(2).Take(2).Select(c => c.ToString()));
             }
-
-            var view = Field<GridView>(form, "m_gridView");
-            view.Columns.Single(c => c.FieldName == "LastName").VisibleIndex = 99;
-            view.Columns.Single(c => c.FieldName == "Dept").Width = 300;
-            form.Size = new Size(700, 450);
-            string[] layout = Columns(grid);
             form.Close();
 
             form = OpenPortfolio(out grid);
             Assert.Equal(new Size(700, 450), form.Size);
             Assert.Equal(layout, Columns(grid));
-            Assert.StartsWith("LastName", layout.Last());
         });
     }
 }

@@ -25,10 +25,12 @@ namespace DevExpress.XtraGrid
 {
     public enum ColumnSortMode { Default, Value, DisplayText, Custom }
 
-    // Shows the items of DataSource in the main view's visible columns, read-only.
+    // Shows the items of DataSource in the main view's visible columns, read-only; the user may
+    // resize and move them.
     public class GridControl : DataGridView, ISupportInitialize
     {
-        private bool _initializing;
+        private bool _initializing, _syncing;
+        private DataGridViewColumn _pressed;
         private object _dataSource;
         private BaseView _mainView;
         private Label _loading;
@@ -37,9 +39,10 @@ namespace DevExpress.XtraGrid
         {
             AllowUserToAddRows = false;
             AllowUserToDeleteRows = false;
-            AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             BackgroundColor = SystemColors.Window;
+            ColumnWidthChanged += (sender, e) => KeepLayout();
+            ColumnDisplayIndexChanged += (sender, e) => KeepLayout();
         }
 
         public BaseView MainView { get { return _mainView; } set { _mainView = value; Rebuild(); } }
@@ -62,17 +65,20 @@ namespace DevExpress.XtraGrid
         internal void Rebuild()
         {
             GridView view = _mainView as GridView;
-            if (_initializing || view == null)
+            if (_initializing || _syncing || view == null)
             {
                 return;
             }
             List<GridColumn> columns = view.Columns.Where(c => c.Visible && c.VisibleIndex >= 0).OrderBy(c => c.VisibleIndex).ToList();
+            _syncing = true;
             Columns.Clear();
             foreach (GridColumn column in columns)
             {
                 DataGridViewColumn shown = Columns[Columns.Add(column.FieldName, string.IsNullOrEmpty(column.Caption) ? column.FieldName : column.Caption)];
-                shown.FillWeight = Math.Max(column.Width, 1);
+                shown.Width = Math.Max(column.Width, shown.MinimumWidth);
+                shown.Tag = column;
             }
+            _syncing = false;
             ReadOnly = !view.OptionsBehavior.Editable || view.OptionsBehavior.ReadOnly;
             RowHeadersVisible = view.OptionsView.ShowIndicator;
             if (columns.Count == 0 || !(_dataSource is IEnumerable items))
@@ -84,6 +90,59 @@ namespace DevExpress.XtraGrid
                 PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(item);
                 Rows.Add(columns.Select(c => properties.Find(c.FieldName ?? "", false)?.GetValue(item)).ToArray());
             }
+        }
+
+        // A header dropped on another one moves its column there, and does not sort.
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            _pressed = hit.Type == DataGridViewHitTestType.ColumnHeader && Cursor != Cursors.VSplit ? Columns[hit.ColumnIndex] : null;
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (_pressed == null || e.ColumnIndex == _pressed.Index)
+            {
+                base.OnColumnHeaderMouseClick(e);
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            HitTestInfo hit = HitTest(e.X, e.Y);
+            if (_pressed != null && hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex != _pressed.Index)
+            {
+                List<DataGridViewColumn> order = Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+                int target = order.IndexOf(Columns[hit.ColumnIndex]);
+                order.Remove(_pressed);
+                order.Insert(target, _pressed);
+                // Mono numbers the columns again after each set, keeping equal ones in their
+                // added order, so each is sent to the end in turn.
+                foreach (DataGridViewColumn column in order)
+                {
+                    column.DisplayIndex = Columns.Count;
+                }
+                Invalidate();
+            }
+            _pressed = null;
+            base.OnMouseUp(e);
+        }
+
+        // Carries the user's widths and order back into the view's columns.
+        private void KeepLayout()
+        {
+            if (_syncing)
+            {
+                return;
+            }
+            _syncing = true;
+            foreach (DataGridViewColumn shown in Columns)
+            {
+                ((GridColumn)shown.Tag).Width = shown.Width;
+                ((GridColumn)shown.Tag).VisibleIndex = shown.DisplayIndex;
+            }
+            _syncing = false;
         }
 
         internal void ShowLoading(bool visible)
@@ -104,16 +163,17 @@ namespace DevExpress.XtraGrid
             HSSFWorkbook book = new HSSFWorkbook();
             ISheet sheet = book.CreateSheet("Sheet1");
             IRow header = sheet.CreateRow(0);
-            for (int i = 0; i < Columns.Count; i++)
+            List<DataGridViewColumn> shown = Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+            for (int i = 0; i < shown.Count; i++)
             {
-                header.CreateCell(i).SetCellValue(Columns[i].HeaderText);
+                header.CreateCell(i).SetCellValue(shown[i].HeaderText);
             }
             for (int r = 0; r < Rows.Count; r++)
             {
                 IRow row = sheet.CreateRow(r + 1);
-                for (int i = 0; i < Columns.Count; i++)
+                for (int i = 0; i < shown.Count; i++)
                 {
-                    object value = Rows[r].Cells[i].Value;
+                    object value = Rows[r].Cells[shown[i].Index].Value;
                     ICell cell = row.CreateCell(i);
                     if (value is IConvertible && !(value is string) && !(value is bool) && !(value is DateTime) && !(value is char))
                     {

@@ -101,7 +101,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             this.mLblCompanyList.UseMnemonic = false;
             // Turning off mnemonics keeps an ampersand in company or category names from being
             // taken as an access key.
-            this.mLblCategories.UseMnemonic = false;
+            this.mLblCategoryList.UseMnemonic = false;
 
             this.SetLanguageMessages();
         }
@@ -434,11 +434,15 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 mChkProhibited.Checked = value.Prohibited;
                 mSpnPriority.EditValue = value.Priority;
 
-                // A default birthday is treated as having no birthday, so the date editor is not
-                // written.
+                // A default birthday is treated as having no birthday, so the date editor is
+                // cleared.
                 if (!value.Birthday.IsDefault())
                 {
                     mDateBirthday.EditValue = value.Birthday;
+                }
+                else
+                {
+                    mDateBirthday.EditValue = null;
                 }
                 mPhoto.Data = value.Photo;
 

@@ -34,6 +34,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// <summary>客户端代理实例</summary>
         private readonly IClientImpl _iClientImpl;
 
+        /// <summary>最近一次加载的投资组合ID</summary>
+        private Guid _categoryId;
+
         /// <summary>日志记录器</summary>
         private static readonly ILogger _logger = AppLogger.CreateLogger(typeof(FrmPortfolioContact));
 
@@ -179,8 +182,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             IdEventArgs evt = (IdEventArgs)o;
             // Not awaited, so the action returns at once while contacts load in the background.
             // The await inside resumes on the UI thread, so the grid binding and loading panel are
-            // updated there. Each LoadAction starts its own load, and whichever load finishes last
-            // sets the grid's data.
+            // updated there. Each LoadAction starts its own load, and only the latest one sets the
+            // grid's data.
             LoadDataAsync(evt.Id);
             return EventArgs.Empty;
         }
@@ -193,13 +196,31 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         {
             // 显示加载面板
             m_gridView.LoadingPanelVisible = true;
+            _categoryId = categoryId;
 
-            // 异步获取组合联系人数据列表
-            var portfolioContacts = await Task.Factory.StartNew(() =>
-                _iClientImpl.ContactDB.LoadAllPortfolioContacts(categoryId));
+            try
+            {
+                // 异步获取组合联系人数据列表
+                var portfolioContacts = await Task.Factory.StartNew(() =>
+                    _iClientImpl.ContactDB.LoadAllPortfolioContacts(categoryId));
+                if (IsDisposed || categoryId != _categoryId)
+                {
+                    return;
+                }
 
-            // 绑定数据到表格
-            gridControlContact.DataSource = portfolioContacts;
+                // 绑定数据到表格
+                gridControlContact.DataSource = portfolioContacts;
+            }
+            catch (Exception ex)
+            {
+                _logger.LogError(ex, "加载投资组合联系人失败");
+                if (IsDisposed || categoryId != _categoryId)
+                {
+                    return;
+                }
+                PELDEBEXMessageBox.Show(LanguageService.GetString("There was a failure while attempting to load the {0}.", Text.ToLower()),
+                    LanguageService.GetString("Load exception"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
 
             // 隐藏加载面板
             m_gridView.LoadingPanelVisible = false;

@@ -942,7 +942,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                         Phones = _data.PhoneNumbers,
                         Addresses = _data.PostAddresses,
                         Cards = _data.BusinessCards,
-                        IfSystem = !_data.Contact.Id.IsDefault() && Shared.ContactDB.ContactFromContactId(_data.Contact.Id).IfSystem,
+                        IfSystem = !_data.Contact.Id.IsDefault() && Shared.ContactDB.ContactFromContactId(_data.Contact.Id)?.IfSystem == true,
                         Priority = _data.Contact.Priority,
                         IsPurchased = _data.Contact.IsPurchased,
                         Prohibited = _data.Contact.Prohibited,
@@ -997,10 +997,10 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         /// <summary>
         /// ExtractData copies one tab's control values back into _data. Pages whose control was
-        /// never created are left as they are. Any exception is logged and swallowed, so Save goes
-        /// ahead with whatever was copied before the failure.
+        /// never created are left as they are. Any exception is logged and reported, and false
+        /// stops Save.
         /// </summary>
-        private void ExtractData(XtraTabPage page)
+        private bool ExtractData(XtraTabPage page)
         {
             try
             {
@@ -1025,7 +1025,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
                         // A typed new company is inserted on the server right here, before the
                         // contact itself is saved. An empty id from Insert means nothing is
-                        // linked.
+                        // linked. An inserted one becomes a linked company of the control, so a
+                        // retry after a refused save does not insert it again.
                         if (!string.IsNullOrEmpty(data.NewCompanyName))
                         {
                             var company = new CompanyLong { Company = new PELDEBEX.ServerCluster.Entity.Company { CompanyName = data.NewCompanyName, OwnerId = Global.LoginUserId }, OwnerEntity = new Entity(EntityType.User, Global.LoginUserId) };
@@ -1041,6 +1042,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                                 {
                                     _data.BusinessEntities.Add(entity);
                                 }
+                                data.BusinessEntities = _data.BusinessEntities;
+                                data.NewCompanyName = null;
                             }
                         }
 
@@ -1096,7 +1099,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             catch (Exception exc)
             {
                 _logger.LogError(exc, "ExtractData failed !");
+                PELDEBEXMessageBox.Show(LanguageService.GetString("Failed to save the changes to the {0}."
+                                   , EntityName.Contact.ToLower())
+                  , LanguageService.GetString("Save exception")
+                  , MessageBoxButtons.OK
+                  , MessageBoxIcon.Warning);
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -1154,14 +1164,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             // TopMost is captured here because it is forced to true around the database calls and
             // the reload action, and it must be put back on every exit path.
             bool topMost = TopMost;
-            if (!CheckData())
+            if (_saving || !CheckData())
             {
                 return false;
             }
-            ExtractData(tpDetails);
-            ExtractData(tpCustomFields);
-            ExtractData(tpComment);
-            ExtractData(tpSocialNetwork);
+            if (!ExtractData(tpDetails) || !ExtractData(tpCustomFields) || !ExtractData(tpComment) || !ExtractData(tpSocialNetwork))
+            {
+                return false;
+            }
 
             try
             {
@@ -1231,7 +1241,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             try
             {
                 // Kept on top during the server call so that dialogs raised by the insert or
-                // update do not hide this form.
+                // update do not hide this form. _saving turns away a click queued meanwhile.
+                _saving = true;
                 TopMost = true;
                 switch (_mode)
                 {
@@ -1324,6 +1335,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             {
                 // DoEvents lets pending paint and message work finish before TopMost is restored.
                 Application.DoEvents();
+                _saving = false;
                 TopMost = topMost;
             }
 
@@ -1930,6 +1942,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         private bool _hasUnsavedChanges;
         private bool _loading;
         private bool _saveContactSuccess;
+        private bool _saving;
         private Mode _mode;
         private string tbContactFirstName;
         private string tbContactMiddleName;

@@ -31,9 +31,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             Type(form, "mTxtLastName", "Lee");
             Type(form, "mSpnPriority", "3");
             Ctl<DateEdit>(form, "mDateBirthday").Value = new DateTime(1990, 3, 13, 19, 33, 13);
-            string output = Capture(() => ClickOn(form, "bOK"));
+            string output = Capture(() =>
+            {
+                form.BeginInvoke(new Action(() => ClickOn(form, "bOK")));
+                ClickOn(form, "bOK");
+            });
 
             Assert.True(form.IsDisposed);
+            Assert.Empty(Messages);
             Guid id = Guid.Parse(Regex.Match(output, "Contact inserted: (\\S+)").Groups[1].Value);
             Assert.Equal(new[] { id }, ContactsNamed("Lee"));
             Assert.Equal((3m, new DateTime(1990, 3, 13)), (Read(id).Contact.Priority, Read(id).Contact.Birthday));
@@ -126,8 +131,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         public void Job05_AddCompaniesChecksOneAndCreatesATypedOneAtSave() => Ui.Run(() =>
         {
             FrmContact form = New();
-            Type(form, "mTxtFirstName", "Ann");
-            Type(form, "mTxtLastName", "Lee");
+            Type(form, "mTxtFirstName", "John");
+            Type(form, "mTxtLastName", "Smith");
             Ui.Modal(() => ClickOn(form, "mBtnAddCompany"), dialog =>
             {
                 var list = Ctl<CheckedListBox>(dialog, "m_lstCompanies");
@@ -137,6 +142,12 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             });
             Assert.Equal("Initech, Globex Ltd", Ctl<Control>(form, "mLblCompanyList").Text);
             Assert.Empty(CompanyDB.GetCompaniesFromName("Initech"));
+            Answers.Enqueue(DialogResult.No);
+            ClickOn(form, "bOK");
+            Ui.Modal(() => ClickOn(form, "mBtnAddCompany"), dialog => ClickOn(dialog, "m_cmdOK"));
+            Assert.Equal("Globex Ltd, Initech", Ctl<Control>(form, "mLblCompanyList").Text);
+            Type(form, "mTxtFirstName", "Ann");
+            Type(form, "mTxtLastName", "Lee");
             ClickOn(form, "bOK");
 
             Guid initech = CompanyDB.GetCompaniesFromName("Initech").Single();
@@ -283,8 +294,10 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             FrmContact open = Load(John);
             FrmContact other = Load(John);
             Type(other, "mTxtLastName", "Smythe");
+            Ctl<DateEdit>(other, "mDateBirthday").EditValue = null;
             ClickOn(other, "bSaveAndClose");
             Assert.Equal("Smythe", Ctl<Control>(open, "mTxtLastName").Text);
+            Assert.Null(Ctl<DateEdit>(open, "mDateBirthday").EditValue);
 
             Type(open, "mTxtFirstName", "Jon");
             ContactDB.Delete(other, John);

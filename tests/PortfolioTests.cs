@@ -62,6 +62,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             form = OpenPortfolio(out grid);
             Assert.Equal(new Size(700, 450), form.Size);
             Assert.Equal(layout, Columns(grid));
+
+            PELDEBEX.Client.Access.Proxy.ServerProvider.Server = new Unreachable(true);
+            form = (Form)ModuleInfoCollection.InstanceOf()["Entity.ContactDetail.Modules.FrmPortfolioContact"].CreateModule();
+            ((IModule)form).PerformAction("LoadAction", null, new IdEventArgs(Portfolio));
+            Ui.PumpUntil(() => Messages.Count > 0);
+            Assert.Equal(new[] { "There was a failure while attempting to load the portfolio contacts." }, Messages);
+            Assert.Equal(0, Ctl<DataGridView>(form, "gridControlContact").Rows.Count);
         });
     }
 }

@@ -140,6 +140,18 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             ClickOn(mary, "bOK");
             Assert.False(mary.IsDisposed);
             Assert.Equal(new[] { "The contact is already exists.", "Failed to save the changes to the contact." }, Messages);
+
+            FrmContact ann = NewNamed("Ann", "Lee");
+            Ui.Modal(() => ClickOn(ann, "mBtnAddCompany"), dialog =>
+            {
+                Type(dialog, "m_txtNewCompany", "Initech");
+                ClickOn(dialog, "m_cmdOK");
+            });
+            ServerProvider.Server = new Unreachable(false);
+            ClickOn(ann, "bOK");
+            Assert.False(ann.IsDisposed);
+            Assert.Empty(ContactsNamed("Lee"));
+            Assert.Equal("Failed to save the changes to the contact.", Messages.Last());
         });
 
         [Theory]

@@ -589,9 +589,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
 
             if (m_contactLong.PostAddresses.Count>0)
             {
-                // First() throws if no address is flagged IsDefault, even when the Count check
-                // passes.
-                PostAddress pa = m_contactLong.PostAddresses.Where(t => t.IsDefault).First();
+                // Without an address flagged IsDefault, the first address is shown.
+                PostAddress pa = m_contactLong.PostAddresses.Where(t => t.IsDefault).FirstOrDefault() ?? m_contactLong.PostAddresses.First();
 
                 // Get the ContactEntityItem
                 IEntityItem entityItem = Shared.CommonDB.GetEntityItem( new EntityBase( EntityType.Contact, m_contactLong.Contact.Id ) );
@@ -1490,9 +1489,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
         }
 
         /// <summary>
-        /// Saves the data
+        /// Saves the data; false when it fails
         /// </summary>
-        private void SaveData( DevExpress.XtraTab.XtraTabPage tabPage )
+        private bool SaveData( DevExpress.XtraTab.XtraTabPage tabPage )
         {
             try
             {
@@ -1552,6 +1551,10 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
 										es[m_contactLong.BusinessEntities.Count] = new EntityBase( EntityType.Business, companyId );
 										m_contactLong.BusinessEntities = es;
 									}
+
+                                    // The new company is now a linked one, so saving again does not insert it twice
+                                    detailData.BusinessEntities = m_contactLong.BusinessEntities;
+                                    detailData.NewCompanyName = null;
                                 }
                             }
 
@@ -1604,7 +1607,10 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
             catch ( Exception ex )
             {
                 m_logger.Error( "Error in SaveData: ", ex );
+				PELDEBEXMessageBox.Show( ex.Message, LanguageService.GetString("Common.Error") );
+                return false;
             }
+            return true;
         }
       
         /// <summary>
@@ -1678,10 +1684,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
                 return false;
             
             // Reads the form's detail
-            SaveData( m_tpgDetails );
-            SaveData( m_tpgCustomFields );
-            SaveData( m_tpgComment );
-            SaveData( m_tpgSocialNetwork );
+            if ( !SaveData( m_tpgDetails ) || !SaveData( m_tpgCustomFields ) || !SaveData( m_tpgComment ) || !SaveData( m_tpgSocialNetwork ) )
+                return false;
 
             // If we are creating a new contact, check to make sure it does not already exist (Checking of email, lastname and firstname)
             if ( m_contactLong.Contact.Id != Global.LoginContactId )

@@ -90,6 +90,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
             SetSettings("ContactPrefixes", "Herr;Frau", "ShowProhibited", "false");
             string png = Png();
             FrmContact form = Load(John);
+            Assert.Equal(new[] { "Prefix:", "First name:", "Middle name:", "Last name:", "Job title:", "Homepage:" },
+                         new[] { "mLblPrefix", "mLblFirstName", "mLblMiddleName", "mLblLastName", "mLblJobTitle", "mLblHomepage" }.Select(n => Ctl<Control>(form, n).Text));
             var prefix = Ctl<ComboBoxEdit>(form, "mCmbPrefix");
             var jobTitle = Ctl<ComboBoxEdit>(form, "mCmbJobTitle");
             Assert.Equal(new object[] { "Herr", "Frau" }, prefix.Items.Cast<object>());

@@ -92,8 +92,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             LanguageHasChanged();
 
             cbbAfterSave.Enabled = false;
-            // Index 0 relies on SetToolTip, called through LanguageHasChanged just above, having
-            // filled the combo.
+            // Index 0 relies on SetActionItems, called through LanguageHasChanged just above,
+            // having filled the combo.
             cbbAfterSave.SelectedIndex = 0;
 
             LoadCustomFieldsCaption();
@@ -110,8 +110,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void AttachEventHandlers()
         {
-            Load += tpContactDetail_Load;
-            Activated += tpContactDetail_Activated;
+            Load += FrmContact_Load;
+            Activated += FrmContact_Activated;
             Closing += FrmContact_FormClosing;
             FormClosed += FrmContact_FormClosed;
             xtcContact.SelectedPageChanged += xtcContact_SelectedPageChanged;
@@ -254,13 +254,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 }
             }
 
-            tbContactFirstName = _data.Contact.FirstName;
-            tbContactMiddleName = _data.Contact.MiddleName;
-            tbContactLastName = _data.Contact.LastName;
+            _contactFirstName = _data.Contact.FirstName;
+            _contactMiddleName = _data.Contact.MiddleName;
+            _contactLastName = _data.Contact.LastName;
             RefreshCaption();
             // Marks the form as changed straight away, so incoming data counts as unsaved even if
             // the user edits nothing.
-            tpContactDetail_Enter(_ctrlDetails, new System.EventArgs());
+            ctrl_Modified(_ctrlDetails, new System.EventArgs());
 
             return null;
         }
@@ -290,12 +290,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 pa.Id = Guid.Empty;
                 _data.PostAddresses.Add(pa);
             }
-            var showService = false;
-            if (Administration.LinkingSettings[Linking.AllowShareCompanysContacts].IsAllowed)
-            {
-                showService = true;
-            }
-            if (args.ParentEntity.Entity.EntityType == EntityType.Company && showService)
+            if (Administration.LinkingSettings[Linking.AllowShareCompanysContacts].IsAllowed && args.ParentEntity.Entity.EntityType == EntityType.Company)
             {
                 // This adds without a null check. It relies on the company parent having already
                 // created BusinessEntities above.
@@ -308,17 +303,17 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                     _data.BusinessEntities.Add(new Entity(PELDEBEX.ServerCluster.Object.EntityType.Category, categoryId));
                 }
             }
-            var categoryId2 = ContactSettingConfig.InstanceOf().DefaultCategoryId;
+            var defaultCategoryId = ContactSettingConfig.InstanceOf().DefaultCategoryId;
 
-            if (categoryId2 != Guid.Empty && args.ParentEntity.Entity.EntityType != EntityType.Category)
+            if (defaultCategoryId != Guid.Empty && args.ParentEntity.Entity.EntityType != EntityType.Category)
             {
                 if (_data.BusinessEntities == null)
                 {
-                    _data.BusinessEntities = new List<Entity>(new Entity[] { new Entity(EntityType.Category, categoryId2) });
+                    _data.BusinessEntities = new List<Entity>(new Entity[] { new Entity(EntityType.Category, defaultCategoryId) });
                 }
                 else if (_data.BusinessEntities.Count(ee => ee.EntityType == EntityType.Category) == 0)
                 {
-                    _data.BusinessEntities.Add(new Entity(EntityType.Category, categoryId2));
+                    _data.BusinessEntities.Add(new Entity(EntityType.Category, defaultCategoryId));
                 }
             }
 
@@ -377,9 +372,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             FillData(tpComment);
             FillData(tpSocialNetwork);
 
-            tbContactFirstName = _data.Contact.FirstName;
-            tbContactMiddleName = _data.Contact.MiddleName;
-            tbContactLastName = _data.Contact.LastName;
+            _contactFirstName = _data.Contact.FirstName;
+            _contactMiddleName = _data.Contact.MiddleName;
+            _contactLastName = _data.Contact.LastName;
             RefreshCaption();
 
             return EventArgs.Empty;
@@ -393,7 +388,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// </summary>
         private void RemoveMasterEntitiesFromBusinessEntities()
         {
-            var detailIds = new HashSet<Guid>(Shared.EntityRelationDB.ListAllIds(EntityType.Contact, _data.Contact.Id, EntityType.Category, EntityRelationType.Glue));
+            var categoryIds = new HashSet<Guid>(Shared.EntityRelationDB.ListAllIds(EntityType.Contact, _data.Contact.Id, EntityType.Category, EntityRelationType.Glue));
             var companyIds = new HashSet<Guid>(Shared.EntityRelationDB.ListAllIds(EntityType.Contact, _data.Contact.Id, EntityType.Company, EntityRelationType.Glue));
             IList<Entity> entityRelationItems = new List<Entity>();
             // Reset on each call so that a reload does not pile up duplicates from earlier reads.
@@ -403,7 +398,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             {
                 if (item.EntityType == EntityType.Category)
                 {
-                    if (detailIds.Contains(item.Id))
+                    if (categoryIds.Contains(item.Id))
                         entityRelationItems.Add(item);
                     else
                         _parentEntities.Add(item);
@@ -425,13 +420,13 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// Forcing the page-changed logic creates and fills the details control on first show.
         /// CheckData depends on it.
         /// </summary>
-        private void tpContactDetail_Load(object sender, EventArgs e)
+        private void FrmContact_Load(object sender, EventArgs e)
         {
             xtcContact.SelectedTabPageIndex = 0;
             xtcContact_SelectedPageChanged(null, null);
         }
 
-        private void tpContactDetail_Activated(object sender, EventArgs e)
+        private void FrmContact_Activated(object sender, EventArgs e)
         {
             FocusInput();
         }
@@ -452,7 +447,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 if (_ctrlDetails == null)
                 {
                     _ctrlDetails = new CtrlDetails { Dock = DockStyle.Fill };
-                    _ctrlDetails.Modified += tpContactDetail_Enter;
+                    _ctrlDetails.Modified += ctrl_Modified;
                     _ctrlDetails.ContactNameChanged += OnContactNameChanged;
 
                     tpDetails.Controls.Add(_ctrlDetails);
@@ -465,7 +460,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 if (_ctrlCustomFields == null)
                 {
                     _ctrlCustomFields = new CtrlCustomFields { Dock = DockStyle.Fill };
-                    _ctrlCustomFields.Modified += tpContactDetail_Enter;
+                    _ctrlCustomFields.Modified += ctrl_Modified;
 
                     tpCustomFields.Controls.Add(_ctrlCustomFields);
 
@@ -477,7 +472,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 if (_ctrlComment == null)
                 {
                     _ctrlComment = new CtrlComment { Dock = DockStyle.Fill };
-                    _ctrlComment.Modified += tpContactDetail_Enter;
+                    _ctrlComment.Modified += ctrl_Modified;
 
                     tpComment.Controls.Add(_ctrlComment);
 
@@ -489,7 +484,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 if (_ctrlSocialNetwork == null)
                 {
                     _ctrlSocialNetwork = new CtrlSocialNetwork { Dock = DockStyle.Fill };
-                    _ctrlSocialNetwork.Modified += tpContactDetail_Enter;
+                    _ctrlSocialNetwork.Modified += ctrl_Modified;
 
                     tpSocialNetwork.Controls.Add(_ctrlSocialNetwork);
 
@@ -500,9 +495,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void OnContactNameChanged(object sender, string firstName, string middleName, string lastName)
         {
-            tbContactFirstName = firstName;
-            tbContactMiddleName = middleName;
-            tbContactLastName = lastName;
+            _contactFirstName = firstName;
+            _contactMiddleName = middleName;
+            _contactLastName = lastName;
             RefreshCaption();
         }
 
@@ -518,7 +513,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             }
             lbContactLabel.Text = Library.ClientLibrary.Entity.GetEntityName(EntityType.Contact, true, true);
             var caption = new StringBuilder();
-            if (string.IsNullOrEmpty(tbContactFirstName) && string.IsNullOrEmpty(tbContactMiddleName) && string.IsNullOrEmpty(tbContactLastName))
+            if (string.IsNullOrEmpty(_contactFirstName) && string.IsNullOrEmpty(_contactMiddleName) && string.IsNullOrEmpty(_contactLastName))
             {
                 if (_hasUnsavedChanges)
                 {
@@ -534,20 +529,20 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 return;
             }
 
-            if (!string.IsNullOrEmpty(tbContactFirstName))
+            if (!string.IsNullOrEmpty(_contactFirstName))
             {
                 // Each name part keeps a trailing space, so the caption ends with a space.
-                caption.Append(tbContactFirstName + " ");
+                caption.Append(_contactFirstName + " ");
             }
 
-            if (!string.IsNullOrEmpty(tbContactMiddleName))
+            if (!string.IsNullOrEmpty(_contactMiddleName))
             {
-                caption.Append(tbContactMiddleName + " ");
+                caption.Append(_contactMiddleName + " ");
             }
 
-            if (!string.IsNullOrEmpty(tbContactLastName))
+            if (!string.IsNullOrEmpty(_contactLastName))
             {
-                caption.Append(tbContactLastName + " ");
+                caption.Append(_contactLastName + " ");
             }
             lbContactName.Text = caption.ToString();
 
@@ -565,7 +560,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// Any Modified event from a tab marks the form dirty, except while _loading. Save and
         /// Close is never enabled in Populate mode.
         /// </summary>
-        private void tpContactDetail_Enter(object sender, EventArgs e)
+        private void ctrl_Modified(object sender, EventArgs e)
         {
             if (_loading)
             {
@@ -674,26 +669,26 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 return;
             }
 
-            // The case numbers follow the item order added in SetToolTip. An index of -1 or one
-            // past 5 does nothing.
-            switch (cbbAfterSave.SelectedIndex)
+            // The item order added in SetActionItems follows ActionType. An index of -1 or past
+            // the last item does nothing.
+            switch ((ActionType)cbbAfterSave.SelectedIndex)
             {
-                case 0:
+                case ActionType.ConnectEmails:
                     ConnectEmails();
                     break;
-                case 1:
+                case ActionType.ScheduleAppointment:
                     ScheduleAppointment();
                     break;
-                case 2:
+                case ActionType.CreateNote:
                     CreateNote();
                     break;
-                case 3:
+                case ActionType.CreateOpportunity:
                     CreateOpportunity();
                     break;
-                case 4:
+                case ActionType.CreateTask:
                     CreateTask();
                     break;
-                case 5:
+                case ActionType.PrintLetter:
                     PrintDocument();
                     break;
             }
@@ -701,7 +696,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void PrintDocument()
         {
-            if (!_handlePromoteLead())
+            if (!CheckExistingContact())
             {
                 return;
             }
@@ -737,7 +732,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void ConnectEmails()
         {
-            if (!_handlePromoteLead())
+            if (!CheckExistingContact())
             {
                 return;
             }
@@ -764,7 +759,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void ScheduleAppointment()
         {
-            if (!_handlePromoteLead())
+            if (!CheckExistingContact())
             {
                 return;
             }
@@ -783,7 +778,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void CreateOpportunity()
         {
-            if (!_handlePromoteLead())
+            if (!CheckExistingContact())
             {
                 return;
             }
@@ -801,7 +796,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void CreateTask()
         {
-            if (!_handlePromoteLead())
+            if (!CheckExistingContact())
             {
                 return;
             }
@@ -818,7 +813,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         private void CreateNote()
         {
-            if (!_handlePromoteLead())
+            if (!CheckExistingContact())
             {
                 return;
             }
@@ -838,7 +833,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// Returns true only for a saved contact. An unsaved one is offered a save, and declining
         /// or a failed save cancels the follow-up.
         /// </summary>
-        private bool _handlePromoteLead()
+        private bool CheckExistingContact()
         {
             if (_data.Contact.Id == Guid.Empty)
             {
@@ -1090,7 +1085,6 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                             _data.IMAccount.Facebook = data.Facebook;
                             _data.IMAccount.Skype = data.Skype;
                             _data.IMAccount.Twitter = data.Twitter;
-                            _data.IMAccount.Skype = data.Skype;
                             _data.IMAccount.LinkedIn = data.LinkedIn;
                         }
                     }
@@ -1117,12 +1111,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         private void AddRelationsWithShareContactCompanies(IEnumerable<Entity> data)
         {
             if (data == null) return;
-            bool showService = false;
-            if (Administration.LinkingSettings[Linking.AllowShareContactsCompanies].IsAllowed)
-            {
-                showService = true;
-            }
-            if (!showService) return;
+            if (!Administration.LinkingSettings[Linking.AllowShareContactsCompanies].IsAllowed) return;
             var companies = new List<Entity>();
             var categories = new List<Entity>();
             foreach (var entity in data)
@@ -1281,7 +1270,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                         }
 
                         // The index of the after-save combo is cast to ActionType, so the combo
-                        // item order set in SetToolTip must match that enum. A disabled combo
+                        // item order set in SetActionItems must match that enum. A disabled combo
                         // (Link unchecked) maps to 0.
                         Global.PopulatedAction = (ActionType)(!cbbAfterSave.Enabled ? 0 : cbbAfterSave.SelectedIndex);
                         break;
@@ -1516,8 +1505,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             {
                 // Errors are joined with "," and no space, e.g. "First name,Email".
                 var message = string.Join(",", errors.ToArray());
-                PELDEBEXMessageBox.Show(this, errors.Count == 1 ? LanguageService.GetString("{0} should be populated to be saved.", message)
-                                  : LanguageService.GetString("{0} should be populated to be saved.", message), errors.Count == 1 ? LanguageService.GetString("Mandatory field is blank") : LanguageService.GetString("Mandatory fields are blank"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                PELDEBEXMessageBox.Show(this, LanguageService.GetString("{0} should be populated to be saved.", message), errors.Count == 1 ? LanguageService.GetString("Mandatory field is blank") : LanguageService.GetString("Mandatory fields are blank"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return isSuccess;
             }
 
@@ -1557,7 +1545,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
         #endregion
 
-        private void OnUpdateEntityItem(object sender, IEntityItem newItem1)
+        private void OnUpdateEntityItem(object sender, IEntityItem newItem)
         {
             if (InvokeRequired)
             {
@@ -1565,24 +1553,24 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 {
                     _UpdateEntityItemInvoker = new UpdateEntityItemEventHandler(_OnUpdateEntityItem);
                 }
-                Invoke(_UpdateEntityItemInvoker, sender, newItem1);
+                Invoke(_UpdateEntityItemInvoker, sender, newItem);
                 return;
             }
 
-            _OnUpdateEntityItem(sender, newItem1);
+            _OnUpdateEntityItem(sender, newItem);
         }
 
         /// <summary>
         /// Reloads only when another sender changed this same loaded contact. Unsaved edits on the
         /// form are overwritten by the reload.
         /// </summary>
-        private void _OnUpdateEntityItem(object sender, IEntityItem newItem1)
+        private void _OnUpdateEntityItem(object sender, IEntityItem newItem)
         {
             if (sender == this)
             {
                 return;
             }
-            if (newItem1.EntityType != EntityType.Contact)
+            if (newItem.EntityType != EntityType.Contact)
             {
                 return;
             }
@@ -1590,14 +1578,14 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             {
                 return;
             }
-            if (_data.Contact.Id != newItem1.Id)
+            if (_data.Contact.Id != newItem.Id)
             {
                 return;
             }
 
             try
             {
-                _data = _client.ContactDB.Read(newItem1.Id);
+                _data = _client.ContactDB.Read(newItem.Id);
             }
             catch (Exception exc)
             {
@@ -1618,7 +1606,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             FillData(tpSocialNetwork);
         }
 
-        private void OnRemoveEntityItem(object sender, IEntityItem oldItem1, IEntityItem newItem1)
+        private void OnRemoveEntityItem(object sender, IEntityItem oldItem, IEntityItem newItem)
         {
             if (InvokeRequired)
             {
@@ -1626,23 +1614,23 @@ namespace PELDEBEX.Client.Entity.ContactDetail
                 {
                     _RemoveEntityItemInvoker = new RemoveEntityItemEventHandler(_OnRemoveEntityItem);
                 }
-                Invoke(_RemoveEntityItemInvoker, sender, oldItem1, newItem1);
+                Invoke(_RemoveEntityItemInvoker, sender, oldItem, newItem);
                 return;
             }
 
-            _OnRemoveEntityItem(sender, oldItem1, newItem1);
+            _OnRemoveEntityItem(sender, oldItem, newItem);
         }
 
         /// <summary>
         /// When the loaded contact is deleted elsewhere, the form closes with no save prompt.
         /// </summary>
-        private void _OnRemoveEntityItem(object sender, IEntityItem oldItem1, IEntityItem newItem1)
+        private void _OnRemoveEntityItem(object sender, IEntityItem oldItem, IEntityItem newItem)
         {
             if (_mode != Mode.Load)
             {
                 return;
             }
-            if ((oldItem1.EntityType == EntityType.Contact) && (oldItem1.Id == _data.Contact.Id))
+            if ((oldItem.EntityType == EntityType.Contact) && (oldItem.Id == _data.Contact.Id))
             {
                 _hasUnsavedChanges = false;
                 Close();
@@ -1669,7 +1657,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         private void LanguageHasChanged()
         {
             RefreshCaption();
-            SetToolTip();
+            SetActionItems();
 
             ckbLink.Text = LanguageService.GetString("Link");
             tpDetails.Text = LanguageService.GetString("Details");
@@ -1682,7 +1670,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             ckbTopMost.Properties.Caption = LanguageService.GetString("Always on top");
         }
 
-        private void SetToolTip()
+        private void SetActionItems()
         {
             cbbAfterSave.Properties.Items.Clear();
             cbbAfterSave.Properties.Items.Add(LanguageService.GetString("Connect Emails"));
@@ -1944,9 +1932,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         private bool _saveContactSuccess;
         private bool _saving;
         private Mode _mode;
-        private string tbContactFirstName;
-        private string tbContactMiddleName;
-        private string tbContactLastName;
+        private string _contactFirstName;
+        private string _contactMiddleName;
+        private string _contactLastName;
         private string _tempCompanyName;
 
         private UpdateEntityItemEventHandler _UpdateEntityItemInvoker;

@@ -47,8 +47,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         {
             // Handlers are stored in the delegate fields so they can be raised only when at least
             // one handler is subscribed.
-            add { this.mDesiredHeightChanged = (DesiredHeightChangedDelegate)System.Delegate.Combine(this.mDesiredHeightChanged, value); }
-            remove { this.mDesiredHeightChanged = (DesiredHeightChangedDelegate)System.Delegate.Remove(this.mDesiredHeightChanged, value); }
+            add { this.mDesiredHeightChanged += value; }
+            remove { this.mDesiredHeightChanged -= value; }
         }
 
         /// <summary>
@@ -56,8 +56,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// </summary>
         public event ContactNameChangedDelegate ContactNameChanged
         {
-            add { this.mContactNameChanged = (ContactNameChangedDelegate)System.Delegate.Combine(this.mContactNameChanged, value); }
-            remove { this.mContactNameChanged = (ContactNameChangedDelegate)System.Delegate.Remove(this.mContactNameChanged, value); }
+            add { this.mContactNameChanged += value; }
+            remove { this.mContactNameChanged -= value; }
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             if (!DesignMode)
             {
                 // The photo control must exist before AddEventHandlers and Data use mPhoto.
-                this.InitniliseCtrls();
+                this.InitialiseCtrls();
 
                 this.AddEventHandlers();
             }
@@ -84,9 +84,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         #region Private Methods
 
         /// <summary>
-        /// Called to iniialise controls
+        /// Called to initialise controls
         /// </summary>
-        private void InitniliseCtrls()
+        private void InitialiseCtrls()
         {
             //Setup a controls add in a photo
             mPhoto = new CtrlPhoto();
@@ -462,17 +462,11 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// <param name="isEnabled">If true the user can edit options</param>
         public override void SetEnabled(bool isEnabled)
         {
-            bool readOnly;
-
-            RepositoryItemComboBox ricb = mCmbPrefix.Properties;
-            RepositoryItemTextEdit rti1 = mTxtFirstName.Properties;
-            RepositoryItemTextEdit rti2 = mTxtMiddleName.Properties;
-
             mTxtLastName.Properties.ReadOnly = mCmbJobTitle.Properties.ReadOnly = !isEnabled;
-            rti2.ReadOnly = readOnly = !isEnabled;
-            rti1.ReadOnly = ricb.ReadOnly = readOnly = !isEnabled;
+            mTxtMiddleName.Properties.ReadOnly = !isEnabled;
+            mTxtFirstName.Properties.ReadOnly = mCmbPrefix.Properties.ReadOnly = !isEnabled;
 
-            mBtnAddCategory.Enabled = mBtnAddCompany.Enabled = readOnly = isEnabled;
+            mBtnAddCategory.Enabled = mBtnAddCompany.Enabled = isEnabled;
         }
 
         /// <summary>
@@ -545,23 +539,23 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
             //Obtain control heights
             int labelHeight = mLblFirstName.Height;
-            int gerHeight = mBtnAddCompany.Height;
-            int purHeight = mChkPurchased.Height;
+            int buttonHeight = mBtnAddCompany.Height;
+            int checkHeight = mChkPurchased.Height;
 
             //Working out the padding for every control
             int maxHeight = height + 6;
-            int purPad = (maxHeight - labelHeight) / 2;
+            int labelPad = (maxHeight - labelHeight) / 2;
             int heightPad = (maxHeight - height) / 2;
-            int gerPad = (maxHeight - gerHeight) / 2;
-            int purCheckPad = (maxHeight - purHeight) / 2;
+            int buttonPad = (maxHeight - buttonHeight) / 2;
+            int checkPad = (maxHeight - checkHeight) / 2;
 
-            this.mChkPurchased.Top = purCheckPad;
-            this.mLblPriority.Top = purPad;
+            this.mChkPurchased.Top = checkPad;
+            this.mLblPriority.Top = labelPad;
             this.mSpnPriority.Top = heightPad;
-            this.mBtnAddCompany.Top = gerPad;
-            this.mLblCompanyList.Top = purPad;
-            this.mBtnAddCategory.Top = gerPad;
-            this.mLblCategoryList.Top = purPad;
+            this.mBtnAddCompany.Top = buttonPad;
+            this.mLblCompanyList.Top = labelPad;
+            this.mBtnAddCategory.Top = buttonPad;
+            this.mLblCategoryList.Top = labelPad;
 
             //Calculate the total height from the row heights
             int bestheight = GetHeight();

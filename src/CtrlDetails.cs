@@ -30,9 +30,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             m_ctrlName = new CtrlName();
             m_ctrlName.Height = m_ctrlName.GetHeight();
             m_ctrlName.Width = tblPanel.Width;
-            m_ctrlName.Anchor = ((AnchorStyles)((((AnchorStyles.Top | AnchorStyles.Bottom)
-            | AnchorStyles.Left)
-            | AnchorStyles.Right)));
+            m_ctrlName.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             m_ctrlName.DesiredHeightChanged += new DesiredHeightChangedDelegate(CtrlChild_DesiredHeightChanged);
             m_ctrlName.ContactNameChanged += new ContactNameChangedDelegate(CtrlName_ContactNameChanged);
             // Children sit in the even rows 0, 2, 4, 6 and 8; the odd rows of 16 are spacers
@@ -63,11 +61,11 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             scrollHelper.EnableScrollOnMouseWheel();
         }
 
-        private void CtrlName_ContactNameChanged(object sender, string prefix, string middleName, string lastName)
+        private void CtrlName_ContactNameChanged(object sender, string firstName, string middleName, string lastName)
         {
             if (ContactNameChanged != null)
             {
-                ContactNameChanged(this, prefix, middleName, lastName);
+                ContactNameChanged(this, firstName, middleName, lastName);
             }
         }
 
@@ -75,7 +73,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// Each child reports its desired height; its row gets that height plus 4, then the panel
         /// is resized to the sum of all rows so the scroll area fits.
         /// </summary>
-        private void CtrlChild_DesiredHeightChanged(object sender, int style)
+        private void CtrlChild_DesiredHeightChanged(object sender, int height)
         {
             var position = tblPanel.GetCellPosition((Control)sender);
             // A sender that is not placed in the table is ignored.
@@ -86,7 +84,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
             // Example: a child wanting 100 makes its row 104; with the other rows at their
             // designer values the total is 295+16*4+104+63*3 = 652.
-            tblPanel.RowStyles[position.Row].Height = style + (4);
+            tblPanel.RowStyles[position.Row].Height = height + 4;
             float totalHeight = 0;
             foreach (RowStyle rowStyle in tblPanel.RowStyles)
                 totalHeight += rowStyle.Height;

@@ -17,12 +17,10 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// </summary>
         static ContactDetailRegisterTypeCollection()
         {
-            var types = new List<RegisterType>
+            _registerTypes = new List<RegisterType>
             {
                 RegisterType.Builder.CreateBuilder().SetRegisterType(typeof(ContactEditService)).Build()
             };
-
-            _registerTypes = types;
         }
 
         public IEnumerable<RegisterType> RegisterTypes

@@ -255,8 +255,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         private bool ValidateNewCompany()
         {
             IList<Guid> companies = CompanyDB.GetCompaniesFromName(m_txtNewCompany.Text);
-            bool result = (companies == null || companies.Count == 0);
-            return result;
+            return companies == null || companies.Count == 0;
         }
 
         #endregion

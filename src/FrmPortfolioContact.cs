@@ -176,15 +176,15 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         /// <summary>
         /// 动作模块的事件处理
         /// </summary>
-        private EventArgs OnEvent_LoadAction(string e, object m, EventArgs o)
+        private EventArgs OnEvent_LoadAction(string action, object sender, EventArgs e)
         {
             // 加载指定投资组合的联系人
-            IdEventArgs evt = (IdEventArgs)o;
+            IdEventArgs args = (IdEventArgs)e;
             // Not awaited, so the action returns at once while contacts load in the background.
             // The await inside resumes on the UI thread, so the grid binding and loading panel are
             // updated there. Each LoadAction starts its own load, and only the latest one sets the
             // grid's data.
-            LoadDataAsync(evt.Id);
+            LoadDataAsync(args.Id);
             return EventArgs.Empty;
         }
 

@@ -24,7 +24,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         private const string JohnId = "00000000-0000-0000-0000-0000000000d1";
 
         [Fact]
-        public void Job01_NewContactIsInsertedOnOkAndLoads() => Ui.Run(() =>
+        public void NewContactIsInsertedOnOkAndLoads() => Ui.Run(() =>
         {
             FrmContact form = New();
             Type(form, "mTxtFirstName", "Ann");
@@ -46,7 +46,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job02_SaveAndCloseStaysOpenThenOkUpdates() => Ui.Run(() =>
+        public void SaveAndCloseStaysOpenThenOkUpdates() => Ui.Run(() =>
         {
             FrmContact form = Load(John);
             Assert.Equal("John", Ctl<Control>(form, "mTxtFirstName").Text);
@@ -67,7 +67,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job03_PopulateFromTheStartParsesThePhoneAndAddsTheDefaultCategory() => Ui.Run(() =>
+        public void PopulateFromTheStartParsesThePhoneAndAddsTheDefaultCategory() => Ui.Run(() =>
         {
             ContactSettingConfig.InstanceOf().DefaultCategoryId = Suppliers;
             Form shown = null;
@@ -85,7 +85,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job04_DetailsTabEditsEveryPart() => Ui.Run(() =>
+        public void DetailsTabEditsEveryPart() => Ui.Run(() =>
         {
             SetSettings("ContactPrefixes", "Herr;Frau", "ShowProhibited", "false");
             string png = Png();
@@ -130,7 +130,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job05_AddCompaniesChecksOneAndCreatesATypedOneAtSave() => Ui.Run(() =>
+        public void AddCompaniesChecksOneAndCreatesATypedOneAtSave() => Ui.Run(() =>
         {
             FrmContact form = New();
             Type(form, "mTxtFirstName", "John");
@@ -157,7 +157,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job06_AddCategoriesThroughThePickerButNotForASystemContact() => Ui.Run(() =>
+        public void AddCategoriesThroughThePickerButNotForASystemContact() => Ui.Run(() =>
         {
             FrmContact form = Load(John);
             Ui.Modal(() => ClickOn(form, "mBtnAddCategory"), dialog =>
@@ -180,7 +180,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job07_CustomFieldsAreKeptInTheExtension() => Ui.Run(() =>
+        public void CustomFieldsAreKeptInTheExtension() => Ui.Run(() =>
         {
             FrmContact form = Load(John);
             OpenTab(form, "tpCustomFields");
@@ -194,7 +194,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job08_CommentAndSocialNetworkAreSaved() => Ui.Run(() =>
+        public void CommentAndSocialNetworkAreSaved() => Ui.Run(() =>
         {
             FrmContact form = Load(John);
             OpenTab(form, "tpComment");
@@ -218,7 +218,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job09_MandatoryLastNameIsAskedForBeforeSaving() => Ui.Run(() =>
+        public void MandatoryLastNameIsAskedForBeforeSaving() => Ui.Run(() =>
         {
             FrmContact form = New();
             Type(form, "mTxtFirstName", "Ann");
@@ -233,7 +233,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job10_ClosingAsksAndAlwaysOnTopIsKept() => Ui.Run(() =>
+        public void ClosingAsksAndAlwaysOnTopIsKept() => Ui.Run(() =>
         {
             FrmContact form = Load(John);
             Type(form, "mTxtLastName", "Smythe");
@@ -265,7 +265,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         [InlineData(3, "[Opportunity.Editor.Modules.OpportunityEditor] Common.SupportedKeys.ComposeNew: \"John Smith Opportunity\", linked to Contact:" + JohnId)]
         [InlineData(4, "[Task.Modules.TaskEditor] Common.SupportedKeys.ComposeNew: \"John Smith Task\", linked to Contact:" + JohnId)]
         [InlineData(5, "Letter \"Contact letter\" for John Smith written to ")]
-        public void Job11_LinkHandsOnAfterClosing(int followUp, string expected) => Ui.Run(() =>
+        public void LinkHandsOnAfterClosing(int followUp, string expected) => Ui.Run(() =>
         {
             FrmContact form = Load(John);
             Ctl<CheckEdit>(form, "ckbLink").Checked = true;
@@ -277,7 +277,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job11_LinkOffersAnUnsavedContactASaveFirst() => Ui.Run(() =>
+        public void LinkOffersAnUnsavedContactASaveFirst() => Ui.Run(() =>
         {
             FrmContact form = New();
             Type(form, "mTxtFirstName", "Ann");
@@ -291,7 +291,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         });
 
         [Fact]
-        public void Job12_AnotherSaveReloadsAndADeleteCloses() => Ui.Run(() =>
+        public void AnotherSaveReloadsAndADeleteCloses() => Ui.Run(() =>
         {
             FrmContact open = Load(John);
             FrmContact other = Load(John);

@@ -34,7 +34,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.Tests
         }
 
         [Fact]
-        public void Job13_PortfolioLoadsExportsAndKeepsItsLayout() => Ui.Run(() =>
+        public void PortfolioLoadsExportsAndKeepsItsLayout() => Ui.Run(() =>
         {
             Form form = OpenPortfolio(out DataGridView grid);
             Assert.Equal(new[] { "John Smith", "Laura Brown", "Mary Jones" },

@@ -95,7 +95,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
 
         // If the data has been modified
         private bool m_isModified = false;
-		private bool m_saveSuccessul = false;
+		private bool m_saveSuccessful = false;
 
         // If the user is authorized to edit the contact
         private bool m_isEditable = false;
@@ -378,7 +378,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
 
         #region Form Methods
 
-        #region Contruction
+        #region Construction
 
         /// <summary>
         /// Constructor
@@ -494,11 +494,11 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
 
             PrintWorker printWorker = new PrintWorker();
             printWorker.WorkerCompleted += this.m_printWorker_WorkerCompleted;
-            printWorker.WorkerException += this.m_printyWorker_WorkerException;
+            printWorker.WorkerException += this.m_printWorker_WorkerException;
             printWorker.BeginRun( new IEntityItem[] { entityItem }, true, false, Global.FrmMain );
         }
 
-        private void m_printyWorker_WorkerException(object sender, Exception ex)
+        private void m_printWorker_WorkerException(object sender, Exception ex)
         {
             m_logger.Error( ex );
         }
@@ -539,9 +539,9 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
                     frmPrintProfile.ShowDialog( this );
                 }
             }
-            catch ( Exception ex2 )
+            catch ( Exception ex )
             {
-                m_logger.Error( ex2 );
+                m_logger.Error( ex );
             }
         }        
 
@@ -1280,8 +1280,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
                 {
                     if ( m_isModified )
                     {
-                        m_saveSuccessul = SaveContact();
-                        if ( ! m_saveSuccessul ) return;                        
+                        m_saveSuccessful = SaveContact();
+                        if ( ! m_saveSuccessful ) return;                        
                     }
                     DialogResult = DialogResult.OK;
                     Close();
@@ -1295,7 +1295,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
                 {
                     // Apply saves but leaves the form open; DialogResult is set to OK whether or
                     // not the save succeeded.
-                    if ( m_isModified ) m_saveSuccessul = this.SaveContact();
+                    if ( m_isModified ) m_saveSuccessful = this.SaveContact();
                     DialogResult = DialogResult.OK;
                 }
             }
@@ -1346,7 +1346,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail.ContactDetail
             // for creating a new contact then specify same contact information with existing contact created in the future.
             // If the system detect its from a drag event, the user need reinput correct contact information for new contact
             // Otherwise, the system will overwrite the existing contact without any prompt.
-            if ( m_isModified && !m_saveSuccessul && m_mode == Mode.Populate && DialogResult == DialogResult.OK )
+            if ( m_isModified && !m_saveSuccessful && m_mode == Mode.Populate && DialogResult == DialogResult.OK )
             {
                 // User must input correct contact information for creating new contact or cancel it.
                 e.Cancel = true;

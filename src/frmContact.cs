@@ -1271,8 +1271,8 @@ namespace PELDEBEX.Client.Entity.ContactDetail
 
                         // The index of the after-save combo is cast to ActionType, so the combo
                         // item order set in SetActionItems must match that enum. A disabled combo
-                        // (Link unchecked) maps to 0.
-                        Global.PopulatedAction = (ActionType)(!cbbAfterSave.Enabled ? 0 : cbbAfterSave.SelectedIndex);
+                        // (Link unchecked) maps to ConnectEmails.
+                        Global.PopulatedAction = !cbbAfterSave.Enabled ? ActionType.ConnectEmails : (ActionType)cbbAfterSave.SelectedIndex;
                         break;
                 }
             }

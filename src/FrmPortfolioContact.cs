@@ -32,7 +32,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
     public sealed class FrmPortfolioContact : BaseForm
     {
         /// <summary>客户端代理实例</summary>
-        private readonly IClientImpl _iClientImpl;
+        private readonly IClientImpl _client;
 
         /// <summary>最近一次加载的投资组合ID</summary>
         private Guid _categoryId;
@@ -73,7 +73,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
         public FrmPortfolioContact()
         {
             // 初始化客户端代理
-            _iClientImpl = ServerProvider.Server;
+            _client = ServerProvider.Server;
 
             // Must run before InitForm and InitGrid, because both read controls that are created
             // here; calling them earlier would throw NullReferenceException.
@@ -202,7 +202,7 @@ namespace PELDEBEX.Client.Entity.ContactDetail
             {
                 // 异步获取组合联系人数据列表
                 var portfolioContacts = await Task.Factory.StartNew(() =>
-                    _iClientImpl.ContactDB.LoadAllPortfolioContacts(categoryId));
+                    _client.ContactDB.LoadAllPortfolioContacts(categoryId));
                 if (IsDisposed || categoryId != _categoryId)
                 {
                     return;

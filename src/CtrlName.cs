@@ -9,7 +9,6 @@ using PELDEBEX.Client.Access.Cache;
 using PELDEBEX.Client.Access.Cache.Shared;
 using DevExpress.XtraEditors;
 using PELDEBEX.Library.FormLibrary;
-using DevExpress.XtraEditors.Repository;
 using PELDEBEX.Client.Language;
 using PELDEBEX.Client.Framework;
 using PELDEBEX.Client.Framework.Business;
